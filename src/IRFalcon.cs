@@ -23,7 +23,7 @@ namespace ir_kit {
 		/// The 23 bits hold ch in the top two bits with ud below, then the |fb| and |lr| nibbles,
 		/// then sign bits and |tr|. ch 1 with ud 20 gives 0x54.
 		/// </summary>
-		public void send(byte ch,byte ud,char fb,char lr,char tr){
+		public void send(byte ch,byte ud,sbyte fb,sbyte lr,sbyte tr){
 			if( ud>0 ){
 				pkt.data[0] = (byte) ((ch << 6) | (ud & 0x3f));
 				pkt.data[1] = (byte) ((Math.Abs(fb) << 4) | (Math.Abs(lr) & 0x0f));
