@@ -307,7 +307,7 @@ namespace ir_kit {
 		/// </summary>
 		public bool update(){
 			bool ret = false;
-			while(port.BytesToRead>0){
+			while(port.BytesToRead>0 || fifo.Count>0){
 				port.ReadTimeout = 100;
 				latestByte = read_byte();
 				if(inPacket){
