@@ -131,7 +131,7 @@ namespace ir_kit {
         private byte read_byte() {
             if (fifo.Count == 0) {
                 for (int i = 0; read_data() == 0; ++i) {
-                    if (i > port.ReadTimeout) throw new Exception("serial read timeout");
+                    if (port.ReadTimeout != SerialPort.InfiniteTimeout && i > port.ReadTimeout) throw new Exception("serial read timeout");
                     System.Threading.Thread.Sleep(1);
                 }
             }

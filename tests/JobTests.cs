@@ -39,10 +39,11 @@ namespace ir_kit {
 			for(int i = 0; i < 100 && host.BytesToRead < bs.Length; ++i) Thread.Sleep(10);
 		}
 
-		// The device end reads the whole frame, then answers with ack.
+		// The device end reads the whole frame and, after the time it takes to send it as IR, answers with ack.
 		static int sendAcked(IRShield shield, SerialPort dev, byte ack){
 			var t = Task.Run(() => {
 				var got = read(dev, frame.Length);
+				Thread.Sleep(50);
 				dev.Write(new byte[]{ack}, 0, 1);
 				return got;
 			});
@@ -59,6 +60,8 @@ namespace ir_kit {
 				var shield = new IRShield(host);
 				Assert.Equal(16, sendAcked(shield, dev, 0x4a));
 				Assert.Equal(-1, sendAcked(shield, dev, 0x4b));
+				host.ReadTimeout = SerialPort.InfiniteTimeout;
+				Assert.Equal(16, sendAcked(shield, dev, 0x4a));
 				Assert.Equal(0, shield.send(new IRPacket(), true));
 				Thread.Sleep(100);
 				Assert.Equal(0, dev.BytesToRead);
