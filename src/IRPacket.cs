@@ -72,7 +72,7 @@ namespace ir_kit {
             s += "TL:" + trailer_l + " \n";
 
             s += "LEN:" + len + " \n";
-            for (int i = 0; i < bytes(); ++i) {
+            for (int i = 0; data != null && i < bytes(); ++i) {
                 s += data[i].ToString("X2") + " ";
             }
             return s;
@@ -152,10 +152,13 @@ namespace ir_kit {
 			List<IRPacket> l = new List<IRPacket>();
 			StreamReader sr = new StreamReader(fname);
 			IRPacket p;
-			while( (p = load_one( sr )) != null){
-				l.Add(p);
+			try{
+				while( (p = load_one( sr )) != null){
+					l.Add(p);
+				}
+			}finally{
+				sr.Close();
 			}
-			sr.Close();
 			// A file with no records yields null rather than an empty array.
 			return (l.Count == 0) ? null : l.ToArray();
 		}
