@@ -41,8 +41,8 @@ namespace ir_kit {
 		/// <summary>
 		/// These start at the int extremes, so the first band value received replaces both.
 		/// </summary>
-		private int minPower = (int)(Math.Pow(2,31) - 1);
-		private int maxPower = (int)(-Math.Pow(2, 31));
+		private int minPower = int.MaxValue;
+		private int maxPower = int.MinValue;
 
 		public int RawIndex{
 			get{ return rawIndex; }
@@ -182,14 +182,14 @@ namespace ir_kit {
 
 		/// <summary>
 		/// Codes below 0x80 carry one value byte. Codes 0x80 and up carry a length byte, held in
-		/// divisor, before the value. An unknown code rejects the packet, but fields parsed before
+		/// vLength, before the value. An unknown code rejects the packet, but fields parsed before
 		/// it keep their new values.
 		/// </summary>
 		private bool parsePacket(int len){
 			int excode = 0;
-			int divisor = 0;
+			int vLength = 0;
 			for(int i=0;i<len;++i){
-				lastPacket = (int)packetData[i];
+				lastPacket = packetData[i];
 				switch(lastPacket){
 
 
@@ -213,7 +213,7 @@ namespace ir_kit {
 					
 					// multi byte
 				case 0x80: // RAW wave
-					divisor = packetData[++i];
+					vLength = packetData[++i];
 					// This is a big-endian 16-bit two's complement value: 0xFF 0xFE gives 65534,
 					// then -2.
 					int rawwave = packetData[++i] << 8;
@@ -223,11 +223,11 @@ namespace ir_kit {
 					if( rawIndex >= RAW_DATA_LENGTH ) rawIndex = 0;
 					break;
 				case 0x83: // ASIC_EEG_POWER
-					divisor = packetData[++i];
+					vLength = packetData[++i];
 					// Eight bands of three bytes need at most 24 bytes, so any larger length ends
 					// the loop.
-					if( divisor > EEG_POWER_BANDS*3 ){
-						System.Console.WriteLine( "ERROR: VLENGTH TOO LARGE " + divisor );
+					if( vLength > EEG_POWER_BANDS*3 ){
+						System.Console.WriteLine( "ERROR: VLENGTH TOO LARGE " + vLength );
 						i = len;
 						break;
 					}
