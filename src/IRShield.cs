@@ -66,15 +66,15 @@ namespace ir_kit {
 			return receive(500);
 		}
 		
-		public IRPacket receive(int timuout){
-			port.ReadTimeout = timuout;
+		public IRPacket receive(int timeout){
+			port.ReadTimeout = timeout;
 			if(port.BytesToRead ==0 && fifo.Count == 0) return null;
 			
 			// A first byte other than 255 is consumed and the call returns null.
 			if(read_byte() != 255) return null;
 			
 			IRPacket p = new IRPacket();
-			if(!recieve_length(p)) {
+			if(!receive_timings(p)) {
 				throw new Exception("palse length error");
 			}
 			p.len = read_byte() * 256 + read_byte();
@@ -98,7 +98,7 @@ namespace ir_kit {
 		/// Every timing must be nonzero and trailer_l must be 0xff. If either check fails, receive
 		/// throws.
 		/// </summary>
-		private bool recieve_length(IRPacket p){
+		private bool receive_timings(IRPacket p){
 			p.header_h = read_byte()*256+read_byte();
 			if(p.header_h   == 0)	return false;
 			p.header_l = read_byte()*256+read_byte();
