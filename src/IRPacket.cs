@@ -121,7 +121,6 @@ namespace ir_kit {
 				switch(i){
 				case 0:	
 					if(line != "IPPACKET001"){
-						sr.Close();
 						throw new Exception("Invalid format");
 					}
 					break;
